@@ -144,6 +144,9 @@ namespace Lorrotix.Platform
 		
 		#region UNITY_Interface
 		public static void initRootViewController() {
+			#if UNITY_IPHONE
+			iosSetGameRootViewController();
+			#endif
 		}
 		//plugin들의 초기화 
 		public static void InitSDK(){
@@ -155,8 +158,10 @@ namespace Lorrotix.Platform
 		
 		iosInitSDK(gameKey, serviceMode);
 
-		#else
-		
+		#elif UNITY_ANDROID
+		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		AndroidJavaObject obj = jc.GetStatic<AndroidJavaObject>("currentActivity");
+		javaInitSDK(GPSDKSettings.GameKey, GPSDKSettings.ServiceMode.GetHashCode(), GPSDKSettings.IsGooglePlayBuild, obj);
 		#endif 
 		}
 		
@@ -166,9 +171,9 @@ namespace Lorrotix.Platform
 			
 			#if UNITY_IPHONE
 			// ios 처리 
-			
+			mode = iosGetServiceMode();
 			#elif UNITY_ANDROID
-
+			mode = javaGetServiceMode();
 			#else
 			return "";
 			#endif 
@@ -180,15 +185,19 @@ namespace Lorrotix.Platform
 		public static void setServiceMode(int mode) {
 		#if UNITY_IPHONE
 		// ios 처리 
-		
-		#else
-		// Android, WindowsPhone
+		iosSetServiceMode(mode);
+		#elif UNITY_ANDROID
+		javaSetServiceMode(mode);
 		#endif // UNITY_IPHONE
 		}
 		
 		public static GPUser getUser(){
-			#if UNITY_ANDROID
+			#if UNITY_IPHONE || UNITY_ANDROID
+			#if UNITY_IPHONE
+			string u_Info = iosGetUser();
+			#else
 			string u_Info = javaGetUser();
+			#endif
 
 			if(u_Info != "undefined user" && u_Info != null && u_Info.Length > 0 && u_Info != "undefined key")
 			{
@@ -326,7 +335,7 @@ namespace Lorrotix.Platform
 			iosPurchaseItem (productID);
 			
 			#elif UNITY_ANDROID
-			javaPurchaseItem (productID, isGooglePlayBuild);
+			javaPurchaseItem (productID, GPSDKSettings.IsGooglePlayBuild);
 			
 			#endif
 		}
@@ -334,6 +343,9 @@ namespace Lorrotix.Platform
 		public static void SetScreenOrientation(int orientation)
 		{
 			PushLog ("[GPSDK] SetScreenOrientation - orientation : " + orientation);
+			#if UNITY_IPHONE
+			iosSetScreenOrientation(orientation);
+			#endif
 		}
 
 		public static void ShowLogViewer()

@@ -108,7 +108,7 @@ namespace Lorrotix.Platform
 			// a non-Google build with an empty ID gets no value attribute.
 			XmlElement onestoreIDElem = doc.CreateElement("meta-data");
 			onestoreIDElem.SetAttribute("name", ns, OnestoreIDMetaDataName);
-			if (!GPSDK.isGooglePlayBuild)
+			if (!GPSDKSettings.IsGooglePlayBuild)
 			{
 				if (onestoreID.Length > 0)
 				{

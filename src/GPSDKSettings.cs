@@ -35,7 +35,7 @@ namespace Lorrotix.Platform {
 		private string onestoreID = "";
 
 		[SerializeField]
-		private string serviceMode = "";
+		private GPConstants.EServiceMode serviceMode = GPConstants.EServiceMode.EServiceModeAlpha;
 
 		[SerializeField]
 		private bool landscapeMode = true;
@@ -93,7 +93,7 @@ namespace Lorrotix.Platform {
 			}
 		}
 		
-		public static string ServiceMode
+		public static GPConstants.EServiceMode ServiceMode
 		{
 			get {
 				return Settings.serviceMode;

@@ -48,7 +48,7 @@ namespace Lorrotix.Platform.Tests
 		[Fact]
 		public void UpdateAndroidSettingsWritesManifestAndStringsOnce()
 		{
-			AndroidProject("\"googleGameID\": \"123\", \"facebookID\": \"456\", \"onestoreID\": \"789\"",
+			AndroidProject("\"googleGameID\": \"123\", \"facebookID\": \"456\", \"onestoreID\": \"789\", \"isGooglePlayBuild\": false",
 				"{\"project_info\": {\"project_id\": \"sample\"}, \"client\": [{\"client_info\": {\"mobilesdk_app_id\": \"1:2:android:3\"}, \"api_key\": [{\"current_key\": \"AIza\"}]}]}");
 			GPSDKAndroidSettings.UpdateAndroidSettings();
 			GPSDKAndroidSettings.UpdateAndroidSettings();
@@ -68,6 +68,14 @@ namespace Lorrotix.Platform.Tests
 				{ "google_api_key", "AIza" },
 				{ "google_app_id", "1:2:android:3" },
 			}, doc.GetElementsByTagName("string").Cast<XmlElement>().ToDictionary(e => e.GetAttribute("name"), e => e.InnerText));
+		}
+
+		[Fact]
+		public void GooglePlayBuildGetsAnEmptyOnestoreID()
+		{
+			AndroidProject("\"onestoreID\": \"789\"", "");
+			GPSDKAndroidSettings.UpdateAndroidSettings();
+			Assert.Equal("", MetaData()["ONESTORE_ID"]);
 		}
 
 		[Fact]

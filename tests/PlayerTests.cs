@@ -79,6 +79,16 @@ namespace Lorrotix.Platform.Tests
 		}
 
 		[Fact]
+		public void InitSDKAndSetServiceModeReachTheDevice()
+		{
+			Project.Open("\"serviceMode\": " + (int)GPConstants.EServiceMode.EServiceModeReal);
+			GPSDK.InitSDK();
+			Assert.Equal("real", GPSDK.getServiceMode());
+			GPSDK.setServiceMode((int)GPConstants.EServiceMode.EServiceModeBeta);
+			Assert.Equal("beta", GPSDK.getServiceMode());
+		}
+
+		[Fact]
 		public void PurchaseItemIsUnpaid()
 		{
 			Project.Open();
