@@ -9,7 +9,7 @@ namespace com.unity3d.player
 {
 	public static class UnityPlayer
 	{
-		public static AndroidJavaObject currentActivity = new AndroidJavaObject(typeof(UnityPlayer), null);
+		public static AndroidJavaObject currentActivity = new AndroidJavaObject(typeof(UnityPlayer));
 
 		public static void UnitySendMessage(string gameObject, string methodName, string message)
 		{

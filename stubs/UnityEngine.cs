@@ -143,7 +143,7 @@ namespace UnityEngine
 		// Calls the method on each component that has it, with the value or, if it takes none, without.
 		public void SendMessage(string methodName, object value)
 		{
-			foreach (Component component in components.ToArray())
+			foreach (Component component in components)
 			{
 				MethodInfo method = component.GetType().GetMethod(methodName);
 				if (method == null)
@@ -158,27 +158,26 @@ namespace UnityEngine
 	public class AndroidJavaObject
 	{
 		private readonly Type type;
-		private readonly object instance;
 
-		internal AndroidJavaObject(Type type, object instance)
+		internal AndroidJavaObject(Type type)
 		{
 			this.type = type;
-			this.instance = instance;
 		}
 
+		// The stand-in classes are static, so an object's calls go to its class.
 		public void Call(string methodName, params object[] args)
 		{
-			Invoke(methodName, instance, args);
+			Invoke(methodName, args);
 		}
 
 		public void CallStatic(string methodName, params object[] args)
 		{
-			Invoke(methodName, null, args);
+			Invoke(methodName, args);
 		}
 
 		public T CallStatic<T>(string methodName, params object[] args)
 		{
-			return (T)Invoke(methodName, null, args);
+			return (T)Invoke(methodName, args);
 		}
 
 		public T GetStatic<T>(string fieldName)
@@ -187,12 +186,12 @@ namespace UnityEngine
 		}
 
 		// Java overloads are told apart by the number of arguments.
-		private object Invoke(string methodName, object target, object[] args)
+		private object Invoke(string methodName, object[] args)
 		{
 			foreach (MethodInfo method in type.GetMethods())
 			{
 				if (method.Name == methodName && method.GetParameters().Length == args.Length)
-					return method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
+					return method.Invoke(null, BindingFlags.DoNotWrapExceptions, null, args, null);
 			}
 			throw new MissingMethodException(type.FullName, methodName);
 		}
@@ -200,7 +199,7 @@ namespace UnityEngine
 
 	public class AndroidJavaClass : AndroidJavaObject
 	{
-		public AndroidJavaClass(string className) : base(typeof(AndroidJavaClass).Assembly.GetType(className, true), null)
+		public AndroidJavaClass(string className) : base(typeof(AndroidJavaClass).Assembly.GetType(className, true))
 		{
 		}
 	}

@@ -52,30 +52,19 @@ namespace Lorrotix.Platform.Tests
 			Assert.Null(GPSDK.getUser());
 		}
 
-		[Fact]
-		public void ShowLogoPopupGoesToTheNextScene()
+		[Theory]
+		[InlineData(true, "Main")]
+		[InlineData(false, "Logo")]
+		public void ShowLogoPopupGoesToTheNextSceneOnlyWithLogoScene(bool present, string scene)
 		{
 			Project.Open();
-			LogoScene(true);
+			LogoScene(present);
 			bool finished = false;
 			GPListener.onFinishedShowLogo = () => finished = true;
 
 			GPSDK.ShowLogoPopup(false);
-			Assert.Equal("Main", SceneManager.GetActiveScene().name);
-			Assert.True(finished);
-		}
-
-		[Fact]
-		public void ShowLogoPopupWithoutLogoSceneStays()
-		{
-			Project.Open();
-			LogoScene(false);
-			bool finished = false;
-			GPListener.onFinishedShowLogo = () => finished = true;
-
-			GPSDK.ShowLogoPopup(false);
-			Assert.Equal("Logo", SceneManager.GetActiveScene().name);
-			Assert.False(finished);
+			Assert.Equal(scene, SceneManager.GetActiveScene().name);
+			Assert.Equal(present, finished);
 		}
 
 		[Fact]
