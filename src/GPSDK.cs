@@ -92,7 +92,7 @@ namespace Lorrotix.Platform
 		private static string mainActivity = "com.unity3d.player.UnityPlayer";
 		
 		public static void javaCall(string package, string method, params object[] args){
-			AndroidJavaClass jc = new AndroidJavaClass(package);
+			using AndroidJavaClass jc = new AndroidJavaClass(package);
 			if(args == null)
 				jc.Call(method);
 			else
@@ -102,7 +102,7 @@ namespace Lorrotix.Platform
 		}
 		
 		public static void javaCallStatic(string package, string method, params object[] args){
-			AndroidJavaClass jc = new AndroidJavaClass(package);
+			using AndroidJavaClass jc = new AndroidJavaClass(package);
 			if(args == null)
 				jc.CallStatic(method);
 			else
@@ -111,7 +111,7 @@ namespace Lorrotix.Platform
 		}
 		
 		public static string javaCallStaticRet(string package, string method, params object[] args){
-			AndroidJavaClass jc = new AndroidJavaClass(package);
+			using AndroidJavaClass jc = new AndroidJavaClass(package);
 			if(args == null)
 				return jc.CallStatic<string>(method);
 			else
@@ -122,7 +122,7 @@ namespace Lorrotix.Platform
 		}
 		
 		public static bool javaCallStaticRetBool(string package, string method, params object[] args){
-			AndroidJavaClass jc = new AndroidJavaClass(package);
+			using AndroidJavaClass jc = new AndroidJavaClass(package);
 			if(args == null)
 				return jc.CallStatic<bool>(method);
 			else{
@@ -132,7 +132,7 @@ namespace Lorrotix.Platform
 		}
 		
 		public static int javaCallStaticRetInt(string package, string method, params object[] args){
-			AndroidJavaClass jc = new AndroidJavaClass(package);
+			using AndroidJavaClass jc = new AndroidJavaClass(package);
 			if(args == null)
 				return jc.CallStatic<int>(method);
 			else{
@@ -159,8 +159,8 @@ namespace Lorrotix.Platform
 		iosInitSDK(gameKey, serviceMode);
 
 		#elif UNITY_ANDROID
-		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject obj = jc.GetStatic<AndroidJavaObject>("currentActivity");
+		using AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		using AndroidJavaObject obj = jc.GetStatic<AndroidJavaObject>("currentActivity");
 		javaInitSDK(GPSDKSettings.GameKey, GPSDKSettings.ServiceMode.GetHashCode(), GPSDKSettings.IsGooglePlayBuild, obj);
 		#endif 
 		}
@@ -291,8 +291,8 @@ namespace Lorrotix.Platform
 			//ios 처리 
 			iosShowLogoPopup(fixedRotation);
 			#elif UNITY_ANDROID
-			AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-			AndroidJavaObject obj = jc.GetStatic<AndroidJavaObject>("currentActivity");
+			using AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+			using AndroidJavaObject obj = jc.GetStatic<AndroidJavaObject>("currentActivity");
 			javaShowLogoPopup(obj);
 			#endif 
 		}

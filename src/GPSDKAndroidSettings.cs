@@ -151,8 +151,11 @@ namespace Lorrotix.Platform
 		{
 			// 우선 로드 먼저 한번만
 			string fullJsonPath = Path.Combine(Application.dataPath, GoogleServicesJsonFile);
-			StreamReader sr = new StreamReader(fullJsonPath);
-			string jsonString = sr.ReadToEnd();
+			string jsonString;
+			using (StreamReader sr = new StreamReader(fullJsonPath))
+			{
+				jsonString = sr.ReadToEnd();
+			}
 			if (jsonString == null || jsonString.Length <= 0) {
 				GPSDK.PushLog("[UpdateGoogleServices] jsonString error : " + jsonString);
 				return;

@@ -155,13 +155,18 @@ namespace UnityEngine
 	}
 
 	// A Java object or class on the device: here a stand-in class of stubs, called by reflection.
-	public class AndroidJavaObject
+	public class AndroidJavaObject : IDisposable
 	{
 		private readonly Type type;
 
 		internal AndroidJavaObject(Type type)
 		{
 			this.type = type;
+		}
+
+		// No JNI reference is held here, so there is nothing to release.
+		public void Dispose()
+		{
 		}
 
 		// The stand-in classes are static, so an object's calls go to its class.
