@@ -88,11 +88,11 @@ namespace Lorrotix.Platform
 				Debug.LogWarning("LogoScene object is not found. Put in LogoScene object in your scene.");
 				return;
 			}
-			LogoScene listener = (LogoScene)obj.GetComponent("LogoScene");
-			if (listener != null) {
+			LogoScene logoScene = (LogoScene)obj.GetComponent("LogoScene");
+			if (logoScene != null) {
 				// The scene advances before the handler runs; a missing LogoScene component skips
 				// both without a warning.
-				listener.goNextScene();
+				logoScene.goNextScene();
 				if (onFinishedShowLogo != null)
 					onFinishedShowLogo();
 			}
