@@ -35,8 +35,8 @@ namespace Lorrotix.Platform
 			Directory.CreateDirectory(Path.GetDirectoryName(fullPath));
 			UpdateManifest(fullPath);
 			
-			string fullPlusPath = Path.Combine(Application.dataPath, GoogleServicesXmlFile);
-			UpdateGoogleServices(fullPlusPath);
+			string fullXmlPath = Path.Combine(Application.dataPath, GoogleServicesXmlFile);
+			UpdateGoogleServices(fullXmlPath);
 		}
 		
    		/// <summary>
@@ -55,7 +55,7 @@ namespace Lorrotix.Platform
 			
 			if (doc == null)
 			{
-				Debug.LogError(("Couldn't load " + fullPath));
+				Debug.LogError("Couldn't load " + fullPath);
 				return;
 			}
 			
@@ -65,7 +65,7 @@ namespace Lorrotix.Platform
 
 			if (applicationNode == null)
 			{
-				Debug.LogError(("Error parsing " + fullPath));
+				Debug.LogError("Error parsing " + fullPath);
 				return;
 			}
 		
@@ -129,8 +129,7 @@ namespace Lorrotix.Platform
 
 			
 			// Save the modified file
-			XmlWriterSettings settings;
-			settings = new XmlWriterSettings();
+			XmlWriterSettings settings = new XmlWriterSettings();
 			settings.Indent = true;
 			settings.IndentChars = "  ";
 			settings.NewLineChars = "\r\n";
@@ -185,12 +184,12 @@ namespace Lorrotix.Platform
 			string googleApiKey = "";
 			string googleAppID = "";
 			
-			JSONObject x = new JSONObject(jsonString);
+			JSONObject json = new JSONObject(jsonString);
 			// These paths read the first client entry and its first API key, so the JSON must
 			// contain at least one of each.
-			projectID = x["project_info"]["project_id"].str;
-			googleApiKey = x["client"][0]["api_key"][0]["current_key"].str;
-			googleAppID = x["client"][0]["client_info"]["mobilesdk_app_id"].str;
+			projectID = json["project_info"]["project_id"].str;
+			googleApiKey = json["client"][0]["api_key"][0]["current_key"].str;
+			googleAppID = json["client"][0]["client_info"]["mobilesdk_app_id"].str;
 			
 			if (googleGameID.Length > 0)
 			{
@@ -237,8 +236,7 @@ namespace Lorrotix.Platform
 			}
 			
 			// Save the modified file
-			XmlWriterSettings settings;
-			settings = new XmlWriterSettings();
+			XmlWriterSettings settings = new XmlWriterSettings();
 			settings.Indent = true;
 			settings.IndentChars = "  ";
 			settings.NewLineChars = "\r\n";
